@@ -133,6 +133,7 @@ public class CarControl : MonoBehaviour {
 			LimitePosition_X();  //限制X轴的范围
 			TouchEvent();  //点击事件
 			Bothpolicecar();
+			carPositionX();  //根据位置判断车道
 			judgebackwards();  //判断是否位于李美序路面
 			addtionscore();  //加分系统
 		runedDisntance = transform.position.z;
@@ -506,8 +507,8 @@ public class CarControl : MonoBehaviour {
 
 	public string calculateTime()  //计算时间
 	{
-		// The minute rolls over at 59, not 60. hour is never incremented here.
-		if (gametime>=59)  //如果单圈已经运行超过60秒
+		// hour is never incremented here.
+		if (gametime>=60)  //如果单圈已经运行超过60秒
 		{
 			minute++;  //分钟数加1
 			gametime=0;   //单核时间清空，以便计算下一核的时间

@@ -80,7 +80,7 @@ public class gameOverData : MonoBehaviour {
         }
         else {
             m_Rank.text = mingciCount.ToString();
-            m_Golds.text = (Mathf.RoundToInt(m_runValue / 100) + goldsList[mingciCount - 1]).ToString();
+            m_Golds.text = (Mathf.RoundToInt(m_runValue / 100+informationsave.MyinformationSave.LoadAvoidTime()*5) + goldsList[mingciCount - 1]).ToString();
             informationsave.MyinformationSave.SaveMoney(Mathf.RoundToInt(m_runValue / 100+informationsave.MyinformationSave.LoadAvoidTime()*5) + goldsList[mingciCount - 1]);
 
             print(informationsave.MyinformationSave.LoadMoney());

@@ -241,6 +241,7 @@ public class loadobj : MonoBehaviour {
 				cars[a].GetComponent<CarControl>().temporaryscoreforUI=0;
 				cars[a].GetComponent<CarControl>()._dangerousCargold=0;
 				cars[a].GetComponent<CarControl>().isboth=false;
+				cars[a].GetComponent<CarControl>().specialCount=1;
 				cars[a].GetComponent<CarControl>().currentspeedscale=0f;
 				switch(a)
 				{
