@@ -134,7 +134,7 @@ public static class Program
 		foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
 		{
 			float dz = t.position.z - car.position.z;
-			if (t.parent != null || dz < -20 || dz > 250) continue;
+			if (t.parent != null || dz < -20 || dz > 400) continue;
 			AI_power ai = t.GetComponent<AI_power>();
 			string what = ai != null ? (t.GetComponent<specialMoveCar>() != null ? "special car " : "car ") + t.name + " lane " + ai.aiRoad
 				+ (ai.lightGameObject.activeSelf ? " lights flashing" : "") + (ai.isdie ? " spinning" : "") + (ai.isStop ? " stopped" : "")
@@ -160,6 +160,7 @@ public static class Program
 	}
 	static string Fill(UISprite s)
 	{
-		return (s.fillAmount < 1f ? " fill " + s.fillAmount.ToString("F2") : "") + (s.color.r < 1f ? " grey" : "");
+		float turned = s.transform.localEulerAngles.z;
+		return (s.fillAmount < 1f ? " fill " + s.fillAmount.ToString("F2") : "") + (s.color.r < 1f ? " grey" : "") + (turned != 0 ? " turned " + turned.ToString("F0") : "");
 	}
 }

@@ -9,8 +9,16 @@ using Xunit;
 // the frames run as fast as they go and Random seeded; answers what it printed.
 public static class Game
 {
-	// The main menu is up after loading; the select screen opens and the first car races.
-	public const string Race = "wait 2\npress Button_Main_Gamestart\nwait 1\npress SelctCarToPlay\nwait 1\n";
+	// The main menu is up after loading and the select screen opens; then the chosen car races.
+	public const string Select = "wait 2\npress Button_Main_Gamestart\nwait 1\n";
+	public const string Race = Select + "press SelctCarToPlay\nwait 1\n";
+	// Into lane 1, where the oncoming cars come.
+	public const string IntoLane1 = "tilt -1\nwait 0.1\ntilt 0\n";
+
+	public static string Repeat(string commands, int times)
+	{
+		return string.Concat(System.Linq.Enumerable.Repeat(commands, times));
+	}
 
 	public static string Play(string commands, params string[] settings)
 	{
