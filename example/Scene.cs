@@ -54,10 +54,12 @@ public static class Scene
 		viewport.bottomRight = Obj("PreviewBottomRight", rig.transform).transform;
 		viewport.bottomRight.localPosition = new Vector3(2, -2, 10);
 
-		// 0 the HUD: always active, hidden by its alpha until a race.
+		// 0 the HUD, hidden by its alpha until a race. Its UImanger is on the always active UI root:
+		// out of a race it resets the HUD's tips, which it can't do from the HUD that a game over
+		// switches off.
 		UIPanel hud = Panel("HUD", true);
 		hud.alpha = 0;
-		UImanger ui = Add<UImanger>(hud.gameObject);
+		UImanger ui = Add<UImanger>(uiRoot.gameObject);
 		Transform hudT = hud.transform;
 		ui._Master_oilbox = Add<UIProgressBar>(Obj("MainTank", hudT));
 		ui._auxiliary_oilbox = Add<UIProgressBar>(Obj("SpareTank", hudT));

@@ -83,14 +83,20 @@ public abstract class UITweener : MonoBehaviour
 		float step = duration > 0f ? Time.unscaledDeltaTime / duration : 1f;
 		factor = Mathf.Clamp01(factor + (forward ? step : -step));
 		Sample(factor);
-		if (factor == (forward ? 1f : 0f))
-		{
-			enabled = false;
-			EventDelegate.Execute(onFinished);
-		}
+		if (factor == (forward ? 1f : 0f)) Finish();
 	}
-	// Goes on from where the tween stands.
-	public void Play(bool playForward) { forward = playForward; enabled = true; }
+	void Finish()
+	{
+		enabled = false;
+		EventDelegate.Execute(onFinished);
+	}
+	// Goes on from where the tween stands: one that stands at its end already has finished.
+	public void Play(bool playForward)
+	{
+		forward = playForward;
+		enabled = true;
+		if (factor == (forward ? 1f : 0f)) Finish();
+	}
 	public void Play() { Play(true); }
 	public void PlayForward() { Play(true); }
 	public void PlayReverse() { Play(false); }

@@ -111,4 +111,98 @@ public class RaceTests
 		Assert.Matches("lane 1 [a-z ]*x -2.5 ahead -", string.Join("", shows[1..6]));
 		Assert.Contains("GameOverText: Wrecked!", shows[6]);
 	}
+
+	[Fact]
+	public void J12_TheLeftSideScoresAndAClosePassPopsUpGold()
+	{
+		string output = Game.Play(Game.Race + "tilt -0.05\nwait 0.3\ntilt 0\nwait 5\nshow\n" + Game.Repeat("wait 0.25\nshow\n", 20));
+		string[] shows = Game.Shows(output);
+		float score = Game.Number(shows[0], "Score");
+		Assert.InRange(score, 300, 500);
+		Assert.Equal(score, Game.Number(shows[0], "LeftSideScore"));
+		Assert.True(Game.Number(shows[20], "Score") > score);
+		Assert.True(Game.Number(shows[20], "Distance") > Game.Number(shows[0], "Distance"));
+		Assert.Matches("Clock: 0'0'5\\.", shows[0]);
+		Assert.Contains("GoldPopup(Clone): +gold", output);
+	}
+
+	[Fact]
+	public void J13_TheHudShowsFuelDistanceSpeedGaugeAndLives()
+	{
+		string show = Game.Shows(Game.Play(Game.Race + "touch 1\nwait 1\nshow\n"))[0];
+		Assert.InRange(Game.Number(show, "MainTank"), 0.1f, 0.2f);
+		Assert.Equal(0.4f, Game.Number(show, "SpareTank"));
+		Assert.True(Game.Number(show, "Distance") > 0);
+		Assert.True(Game.Number(show, "Speed") > 100);
+		Assert.True(Game.Number(show, "Needle: youxi_needle turned") < 100);
+		Assert.Contains("GaugeLeft1: youxi_5\n", show);
+		Assert.Contains("Life1: xuanche_20\n", show);
+		Assert.Contains("FuelOK: fuel_ok", show);
+	}
+
+	[Fact]
+	public void J14_TheCameraFollowsWidensAndSwitchesView()
+	{
+		string[] shows = Game.Shows(Game.Play(Game.Race + "up on\nwait 1\nshow\npress SwitchCamera\nwait 2\nshow\npress SwitchCamera\nwait 2\nshow\n"));
+		Assert.True(Game.Number(shows[0], "camera fov") > 60);
+		Assert.Contains("14.4 behind", shows[0]);
+		Assert.Contains("7.2 behind", shows[1]);
+		Assert.Contains("14.4 behind", shows[2]);
+	}
+
+	[Fact]
+	public void J15_TheRoadPiecesLeapfrogAndResetOnReturn()
+	{
+		string output = Game.Play(Game.Race.Replace("press SelctCarToPlay", "press Button_SelectCar_Gold\npress SelctCarToPlay") + "up on\n" + Game.Repeat("wait 2\npress buyrevive\n", 50)
+			+ "show\n" + Game.IntoLane1 + Game.Repeat("wait 3\npress PLayUIToOverUI\n", 4) + "press GameOverToMain\nwait 1\npress SelctCarToPlay\nwait 1\nshow\n");
+		string[] shows = Game.Shows(output);
+		Assert.Contains("road GP_MOTO_Scene_1(Clone) z 8000, GP_MOTO_Scene_2(Clone) z 4000", shows[0]);
+		Assert.Contains("road GP_MOTO_Scene_1(Clone) z 0, GP_MOTO_Scene_2(Clone) z 4000", shows[^1]);
+	}
+
+	[Fact]
+	public void J23_TheFlamePlaysItsSpriteSheetWhileAccelerating()
+	{
+		string[] shows = Game.Shows(Game.Play(Game.Race + "up on\nwait 1\nshow\nwait 0.1\nshow\nup off\nwait 1\nshow\n"));
+		Assert.NotEqual(Regex.Match(shows[0], "flame on \\(frame \\d\\)").Value, Regex.Match(shows[1], "flame on \\(frame \\d\\)").Value);
+		Assert.Contains("flame off", shows[2]);
+	}
+
+	[Fact]
+	public void J24_TheGamePlaysItsSounds()
+	{
+		string output = Game.Play(Game.Race + "wait 1\nup on\nwait 35\n" + Game.IntoLane1 + "wait 5\n");
+		foreach (string sound in new[] { "menu_background (loop)", "carWait (loop)", "carSpeedUp (loop)", "getOil", "systemSpeedup", "horn", "carHurt" })
+			Assert.Contains("sound " + sound, output);
+	}
+
+	[Fact]
+	public void Clock_TheMinuteRollsOverAfter60Seconds()
+	{
+		string[] shows = Game.Shows(Game.Play(Game.Race + "wait 59\nshow\nwait 2\nshow\n"));
+		Assert.Contains("Clock: 0'0'59.0", shows[0]);
+		Assert.Contains("Clock: 0'1'1.0", shows[1]);
+	}
+
+	// The distance of the first show with a special car, in each race.
+	static float[] FirstSpecials(string output)
+	{
+		string[] races = output.Split("resetCarPos");
+		float[] found = new float[races.Length];
+		for (int i = 0; i < races.Length; i++)
+			foreach (string show in Game.Shows(races[i]))
+				if (show.Contains("special car")) { found[i] = Game.Number(show, "Distance"); break; }
+		return found;
+	}
+
+	[Fact]
+	public void SpecialCars_ComeAt3000mInEveryRace()
+	{
+		string drive = Game.Repeat("wait 1\nshow\npress buyrevive\n", 50);
+		string output = Game.Play(Game.Select + "press Button_SelectCar_Gold\npress SelctCarToPlay\nup on\n" + drive + Game.IntoLane1
+			+ Game.Repeat("wait 3\npress PLayUIToOverUI\n", 4) + "press GameOverToMain\nwait 1\npress SelctCarToPlay\n" + drive);
+		float[] first = FirstSpecials(output);
+		Assert.InRange(first[0], 3000, 3300);
+		Assert.InRange(first[1], 3000, 3300);
+	}
 }
