@@ -40,10 +40,8 @@ public class RaceTests
 	public void J8_LaneBounds_TheCarStaysOnTheRoad()
 	{
 		string[] shows = Game.Shows(Game.Play(Game.Race + "tilt 1\nwait 0.5\ntilt 0\nshow\ntilt -1\nwait 0.5\ntilt 0\nshow\n"));
-		Assert.Contains("player Car1 x 8.9 ", shows[0]);
-		Assert.Contains("lane 3", shows[0]);
-		Assert.Contains("player Car1 x -8.9 ", shows[1]);
-		Assert.Contains("lane 2", shows[1]);
+		Assert.Matches("player Car1 x 8.9 z [0-9.]+ lane 3", shows[0]);
+		Assert.Matches("player Car1 x -8.9 z [0-9.]+ lane 2", shows[1]);
 	}
 
 	[Fact]
@@ -92,7 +90,7 @@ public class RaceTests
 		string output = Game.Play(Game.Race + Game.IntoLane1 + Game.Repeat("wait 0.2\nshow\n", 10) + "wait 30\nshow\n");
 		string[] shows = Game.Shows(output);
 		Assert.Contains("sound horn", output);
-		Assert.Contains("lane 1 lights flashing", output);
+		Assert.True(Regex.Matches(output, "lane 1 lights flashing").Count > 2);
 		Assert.Contains("lane 1 spinning", output);
 		Assert.Matches("car car([7-9]|\\d\\d) ", output);
 		Assert.DoesNotMatch("ahead -1[1-9]", output);
