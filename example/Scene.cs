@@ -194,7 +194,7 @@ public static class Scene
 			go.layer = 8;
 			go.transform.position = new Vector3(8 * i, 49.58f, 8);
 			go.transform.localEulerAngles = new Vector3(6.34f, -130.37f, 7.6f);
-			Box(go, false).enabled = false;
+			Box(go, false, new Vector3(2, 1.5f, 4)).enabled = false;
 			CarControl cc = Add<CarControl>(go);
 			cc.master_oilboxnum = tanks[i, 0];
 			cc.auxiliary_oilboxnum = tanks[i, 1];
@@ -306,12 +306,13 @@ public static class Scene
 		go.transform.localPosition = t.from;
 		return t;
 	}
-	static BoxCollider Box(GameObject go, bool trigger)
+	// A box standing on the object's ground.
+	static BoxCollider Box(GameObject go, bool trigger, Vector3 size)
 	{
 		BoxCollider box = Add<BoxCollider>(go);
 		box.isTrigger = trigger;
-		box.center = new Vector3(0, 0.75f, 0);
-		box.size = new Vector3(2, 1.5f, 4);
+		box.center = new Vector3(0, size.y / 2, 0);
+		box.size = size;
 		return box;
 	}
 	static GameObject Effect(string name, Transform car)
@@ -327,7 +328,7 @@ public static class Scene
 		GameObject go = Obj(name, null);
 		go.tag = "AI";
 		go.layer = 9;
-		Box(go, true);
+		Box(go, true, new Vector3(2, 1.5f, 4));
 		AI_power ai = Add<AI_power>(go);
 		ai.speed = 0.3f;
 		ai._hoot = new AudioClip("horn", 1f);
@@ -341,10 +342,7 @@ public static class Scene
 	{
 		GameObject go = Obj(tag, null);
 		go.tag = tag;
-		BoxCollider box = Add<BoxCollider>(go);
-		box.isTrigger = true;
-		box.center = new Vector3(0, 1, 0);
-		box.size = new Vector3(20, 6, 2);
+		Box(go, true, new Vector3(20, 6, 2));
 		Add<areaOnTrigger>(go);
 		Engine.MakePrefab(go);
 		return go;
@@ -353,9 +351,7 @@ public static class Scene
 	{
 		GameObject go = Obj(tag, null);
 		go.tag = tag;
-		BoxCollider box = Add<BoxCollider>(go);
-		box.isTrigger = true;
-		box.size = new Vector3(2, 2, 2);
+		Box(go, true, new Vector3(2, 2, 2));
 		Add<Renderer>(go);
 		Add<joylookat>(go);
 		Engine.MakePrefab(go);
@@ -368,10 +364,7 @@ public static class Scene
 		road.transform.position = new Vector3(0, 0, z);
 		GameObject marker = Obj("r" + n + "_col", road.transform);
 		marker.transform.localPosition = new Vector3(0, 0, 2000);
-		BoxCollider box = Add<BoxCollider>(marker);
-		box.isTrigger = true;
-		box.center = new Vector3(0, 1, 0);
-		box.size = new Vector3(20, 6, 2);
+		Box(marker, true, new Vector3(20, 6, 2));
 		return road.transform;
 	}
 }

@@ -150,9 +150,7 @@ namespace UnityEngine
 					for (int i = 0; i < args.Length; i++)
 						if (args[i] != null && !ps[i].ParameterType.IsInstanceOfType(args[i])) args[i] = Convert.ChangeType(args[i], ps[i].ParameterType);
 				}
-				object result = m.Invoke(target, args);
-				if (result is IEnumerator && m.ReturnType == typeof(IEnumerator)) StartCoroutine((MonoBehaviour)target, (IEnumerator)result);
-				return result;
+				return m.Invoke(target, args);
 			}
 			catch (TargetInvocationException e) { LogException(e.InnerException); }
 			return null;
@@ -205,7 +203,6 @@ namespace UnityEngine
 				if (c.frame == Time.frameCount) continue;
 				if (c.waitFor is WaitForSeconds && Time.time < c.until) continue;
 				if (c.waitFor is WWW && !((WWW)c.waitFor).isDone) continue;
-				if (c.waitFor is Coroutine && coroutines.Contains((Coroutine)c.waitFor)) continue;
 				Step(c);
 			}
 		}

@@ -106,7 +106,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (c is T && !c.destroyed) found.Add(c as T);
 			return found.ToArray();
 		}
-		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value)
 		{
 			foreach (Component c in components.ToArray())
@@ -246,9 +245,7 @@ namespace UnityEngine
 		internal int frame;
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }

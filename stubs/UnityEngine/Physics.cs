@@ -38,7 +38,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public float distance;
-		public Vector3 point;
 	}
 
 	public struct LayerMask
@@ -133,7 +132,6 @@ namespace UnityEngine
 				best = near;
 				hitInfo.collider = box;
 				hitInfo.distance = near;
-				hitInfo.point = origin + d * near;
 			}
 			return hitInfo.collider != null;
 		}

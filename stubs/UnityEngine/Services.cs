@@ -193,7 +193,7 @@ namespace UnityEngine
 
 	// The bridge to Java: classes are looked up by their Java name among the stand-in's classes
 	// (stubs/Android.cs), and calls go to their methods.
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		internal object instance;
 		internal Type type;
@@ -211,7 +211,6 @@ namespace UnityEngine
 			Type[] types = Array.ConvertAll(args, a => a.GetType());
 			return type.GetMethod(methodName, types).Invoke(instance, args);
 		}
-		public void Dispose() { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject
