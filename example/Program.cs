@@ -7,7 +7,7 @@
 //   tilt X                the phone's tilt (Input.acceleration.x)
 //   esc                   the Escape key released
 //   wait SECONDS          runs the frames for that long
-//   show                  prints what the screen shows
+//   show                  prints what the screen shows (in a race, all the cars, zones and pick-ups)
 // Settings: GAMECENTER=off starts no GameCenter stand-in (the server is down); GAMECENTER_FILE, the
 // body it answers (default checkVersion.json beside the program); CLEAN_DATA=1 wipes the saved data.
 using System;
@@ -134,7 +134,7 @@ public static class Program
 		foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
 		{
 			float dz = t.position.z - car.position.z;
-			if (t.parent != null || dz < -20 || dz > 400) continue;
+			if (t.parent != null) continue;
 			AI_power ai = t.GetComponent<AI_power>();
 			string what = ai != null ? (t.GetComponent<specialMoveCar>() != null ? "special car " : "car ") + t.name + " lane " + ai.aiRoad
 				+ (ai.lightGameObject.activeSelf ? " lights flashing" : "") + (ai.isdie ? " spinning" : "") + (ai.isStop ? " stopped" : "")

@@ -47,6 +47,8 @@ public class MenuTests
 		Assert.Contains("SelectGold: " + (2000 + Game.Number(shows[2], "GoldWon")), shows[3]);
 		Assert.Contains("Distance: 0", shows[4]);
 		Assert.DoesNotContain("Wrecked!", shows[4]);
+		Assert.Equal(6, System.Text.RegularExpressions.Regex.Matches(shows[4], "  car car").Count);
+		Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(shows[4], "Area x").Count);
 	}
 
 	[Fact]
