@@ -54,7 +54,11 @@ public static class Program
 		{
 			string line;
 			if (frames > 0) { Engine.Frame(); frames--; }
-			else if (Engine.fast ? lines.TryTake(out line, -1) : lines.TryTake(out line)) frames = Do(line);
+			else if (Engine.fast ? lines.TryTake(out line, -1) : lines.TryTake(out line))
+			{
+				try { frames = Do(line); }
+				catch (Exception) { Console.WriteLine("bad command: " + line); }
+			}
 			else if (lines.IsCompleted) break;
 			else Engine.Frame();
 		}

@@ -19,22 +19,31 @@ public static class GameCenterServer
 		{
 			while (true)
 			{
-				using (TcpClient client = listener.AcceptTcpClient())
-				using (NetworkStream stream = client.GetStream())
+				try
 				{
-					StreamReader reader = new StreamReader(stream);
-					string line = reader.ReadLine();
-					while (!string.IsNullOrEmpty(reader.ReadLine())) { }
-					bool found = line != null && line.StartsWith("GET /GameCenter/checkVersion");
-					byte[] body = found ? File.ReadAllBytes(bodyFile) : Encoding.UTF8.GetBytes("not found");
-					byte[] head = Encoding.ASCII.GetBytes((found ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found") + "\r\nContent-Type: application/json\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
-					stream.Write(head, 0, head.Length);
-					stream.Write(body, 0, body.Length);
+					Answer(listener.AcceptTcpClient(), bodyFile);
 				}
+				catch (IOException) { }
 			}
 		});
 		thread.IsBackground = true;
 		thread.Start();
 		return ((IPEndPoint)listener.LocalEndpoint).Port;
+	}
+
+	static void Answer(TcpClient client, string bodyFile)
+	{
+		using (client)
+		using (NetworkStream stream = client.GetStream())
+		{
+			StreamReader reader = new StreamReader(stream);
+			string line = reader.ReadLine();
+			while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+			bool found = line != null && line.StartsWith("GET /GameCenter/checkVersion");
+			byte[] body = found ? File.ReadAllBytes(bodyFile) : Encoding.UTF8.GetBytes("not found");
+			byte[] head = Encoding.ASCII.GetBytes((found ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found") + "\r\nContent-Type: application/json\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+			stream.Write(head, 0, head.Length);
+			stream.Write(body, 0, body.Length);
+		}
 	}
 }
