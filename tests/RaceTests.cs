@@ -203,4 +203,18 @@ public class RaceTests
 		Assert.InRange(first[0], 3000, 3300);
 		Assert.InRange(first[1], 3000, 3300);
 	}
+
+	[Fact]
+	public void PickUps_OilEvery1200mAndALifeAt5000m()
+	{
+		string output = Game.Play(Game.Select + "press Button_SelectCar_Gold\npress SelctCarToPlay\nup on\n" + Game.Repeat("wait 1\nshow\npress buyrevive\n", 80));
+		System.Collections.Generic.HashSet<string> found = new System.Collections.Generic.HashSet<string>();
+		foreach (string show in Game.Shows(output))
+		{
+			float z = float.Parse(Regex.Match(show, "player Car1 x [-0-9.]+ z ([-0-9.]+)").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+			foreach (Match m in Regex.Matches(show, "  (oil|life) x [-0-9.]+ ahead ([-0-9.]+)"))
+				found.Add(m.Groups[1].Value + " " + (z + float.Parse(m.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture)).ToString("F0"));
+		}
+		Assert.Equal(new[] { "life 5000", "oil 1200", "oil 2400", "oil 3600", "oil 4800", "oil 6000" }, System.Linq.Enumerable.OrderBy(found, f => f, System.StringComparer.Ordinal));
+	}
 }
