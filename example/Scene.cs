@@ -220,8 +220,8 @@ public static class Scene
 		producedAICar producer = Add<producedAICar>(traffic);
 		producer.AICars = new GameObject[] { AICar("Sedan", false), AICar("Truck", false), AICar("Van", false) };
 		producer.specialCars = new GameObject[] { AICar("PoliceCar", true) };
-		producer.leftArea = Area("leftArea");
-		producer.rightArea = Area("rightArea");
+		producer.leftArea = Trigger<areaOnTrigger>("leftArea", new Vector3(20, 6, 2));
+		producer.rightArea = Trigger<areaOnTrigger>("rightArea", new Vector3(20, 6, 2));
 		GameObject props = Obj("JoyManager", null);
 		joysboth joys = Add<joysboth>(props);
 		joys.oilobj = Pickup("oil");
@@ -338,23 +338,20 @@ public static class Scene
 		Engine.MakePrefab(go);
 		return go;
 	}
-	static GameObject Area(string tag)
+	// A tagged prefab with a trigger box and its script.
+	static GameObject Trigger<T>(string tag, Vector3 size) where T : Component, new()
 	{
 		GameObject go = Obj(tag, null);
 		go.tag = tag;
-		Box(go, true, new Vector3(20, 6, 2));
-		Add<areaOnTrigger>(go);
+		Box(go, true, size);
+		Add<T>(go);
 		Engine.MakePrefab(go);
 		return go;
 	}
 	static GameObject Pickup(string tag)
 	{
-		GameObject go = Obj(tag, null);
-		go.tag = tag;
-		Box(go, true, new Vector3(2, 2, 2));
+		GameObject go = Trigger<joylookat>(tag, new Vector3(2, 2, 2));
 		Add<Renderer>(go);
-		Add<joylookat>(go);
-		Engine.MakePrefab(go);
 		return go;
 	}
 	// A road piece 4000 long, with its marker half way.

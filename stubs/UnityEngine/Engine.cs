@@ -134,13 +134,7 @@ namespace UnityEngine
 			Type type = target.GetType();
 			string key = type.FullName + ":" + method + ":" + (args == null ? 0 : args.Length);
 			MethodInfo m;
-			if (!methods.TryGetValue(key, out m))
-			{
-				for (Type t = type; m == null && t != null; t = t.BaseType)
-					foreach (MethodInfo candidate in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (candidate.Name == method && candidate.GetParameters().Length == (args == null ? 0 : args.Length)) { m = candidate; break; }
-				methods[key] = m;
-			}
+			if (!methods.TryGetValue(key, out m)) methods[key] = m = Find(type, method, args == null ? 0 : args.Length);
 			if (m == null) return null;
 			try
 			{
@@ -162,15 +156,16 @@ namespace UnityEngine
 			List<object> results = new List<object>();
 			foreach (GameObject go in Live())
 				foreach (Component c in go.components.ToArray())
-					if (c is MonoBehaviour && Has(c.GetType(), method)) results.Add(Call(c, method, args == null ? null : (object[])args.Clone()));
+					if (c is MonoBehaviour && Find(c.GetType(), method, -1) != null) results.Add(Call(c, method, args == null ? null : (object[])args.Clone()));
 			return results;
 		}
-		static bool Has(Type type, string method)
+		// A script's method by name, taking count arguments (-1: any count), nearest class first.
+		static MethodInfo Find(Type type, string method, int count)
 		{
 			for (Type t = type; t != null; t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (m.Name == method) return true;
-			return false;
+					if (m.Name == method && (count < 0 || m.GetParameters().Length == count)) return m;
+			return null;
 		}
 		static void LogException(Exception e)
 		{
