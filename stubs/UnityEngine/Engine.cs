@@ -47,8 +47,9 @@ namespace UnityEngine
 			if (!fast)
 			{
 				double wait = realTime + frameTime - clock.Elapsed.TotalSeconds;
+				// As in Unity, a slow frame moves the schedule: missed frames are not caught up.
 				if (wait > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(wait));
-				else if (wait < -0.25) realTime = clock.Elapsed.TotalSeconds - frameTime;
+				else realTime = clock.Elapsed.TotalSeconds - frameTime;
 			}
 			else WWW.WaitForRequests();
 			running = true;
