@@ -1,7 +1,8 @@
 // The start: starts the GameCenter stand-in, builds the scene, runs the frames and takes typed
 // commands on standard input, one a line:
-//   press NAME [NUMBERS]  a button's message NAME, or, where no button sends it, NAME sent to the
-//                         scene's objects that have it (with its numbers) as another caller would
+//   press NAME [NUMBERS]  a button's message NAME (shown, with no shown button over it), or, where
+//                         no button sends it, NAME sent to the scene's objects that have it (with
+//                         its numbers) as another caller would
 //   up on | up off        the accelerate key (the Vertical axis) down or up
 //   touch N               how many fingers touch the screen
 //   tilt X                the phone's tilt (Input.acceleration.x)
@@ -91,7 +92,7 @@ public static class Program
 			if (b.onClick[0].methodName != name) continue;
 			found = true;
 			BoxCollider box = b.GetComponent<BoxCollider>();
-			if (Visible(b.transform) && (box == null || box.enabled))
+			if (Visible(b.transform) && (box == null || box.enabled) && !Covered(b.transform))
 			{
 				EventDelegate.Execute(b.onClick);
 				return;
@@ -101,6 +102,14 @@ public static class Program
 		List<object> results = Engine.SendToScene(name, args.Length == 0 ? null : args);
 		if (results.Count == 0) Console.WriteLine("press " + name + ": nothing in the scene has it");
 		foreach (object r in results) if (r != null) Console.WriteLine(name + " = " + r);
+	}
+
+	// A shown button among a button's children lies over it and takes the touch.
+	static bool Covered(Transform t)
+	{
+		for (int i = 0; i < t.childCount; i++)
+			if (t.GetChild(i).GetComponent<UIButton>() != null && Visible(t.GetChild(i))) return true;
+		return false;
 	}
 
 	// Shown: active, not faded out and on the screen.

@@ -140,14 +140,14 @@ public static class Scene
 		car.labelHeart = new UILabel[] { Label("Hearts", s, ""), Label("HeartsNext", s, "") };
 		car.labelGold = Label("SelectGold", s, "");
 		car.carData = new UISlider[] { Add<UISlider>(Obj("MainTankSize", s)), Add<UISlider>(Obj("SpareTankSize", s)), Add<UISlider>(Obj("CarSpeed", s)) };
-		car.carLock = Add<UIButton>(Obj("Lock", s));
+		// The lock lies over the play button: while it shows, a touch there meets the lock.
+		car.carLock = Add<UIButton>(Obj("Lock", Button(s, load.SelctCarToPlay).transform));
 		car.btn_buyCar = Button(s, load.Button_UnlockCar);
 		car.labelBuyCar = Label("Price", car.btn_buyCar.transform, "");
 		Button(s, load.PreviouCar);
 		Button(s, load.NextCar);
 		Button(s, load.buyLife);
 		Button(s, load.Button_SelectCar_Gold);
-		Button(s, load.SelctCarToPlay);
 		Button(s, load.Button_SelectCar_Back);
 		Button(s, load.Button_SelectCar_Share);
 		Button(s, ads.Button_ShowAds_coins);

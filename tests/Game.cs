@@ -9,9 +9,10 @@ using Xunit;
 // the frames run as fast as they go and Random seeded; answers what it printed.
 public static class Game
 {
-	// The main menu is up after loading and the select screen opens; then the chosen car races.
+	// The main menu is up after loading and the select screen opens; then the chosen car, bought
+	// with the first run's gold, races.
 	public const string Select = "wait 2\npress Button_Main_Gamestart\nwait 1\n";
-	public const string Race = Select + "press SelctCarToPlay\nwait 1\n";
+	public const string Race = Select + "press Button_UnlockCar\npress SelctCarToPlay\nwait 1\n";
 	// Into lane 1, where the oncoming cars come.
 	public const string IntoLane1 = "tilt -1\nwait 0.1\ntilt 0\n";
 

@@ -42,9 +42,9 @@ public class MenuTests
 		Assert.True(Game.Number(shows[1], "RunScore") < Game.Number(shows[2], "RunScore"));
 		Assert.Equal(Game.Number(shows[2], "RunScore"), Game.Number(shows[2], "Best"));
 		Assert.Contains("Rank: 19", shows[2]);
-		Assert.Contains("LoadMoney = " + (2000 + Game.Number(shows[2], "GoldWon")), output);
+		Assert.Contains("LoadMoney = " + (1000 + Game.Number(shows[2], "GoldWon")), output);
 		Assert.Contains("[CarSelect]", shows[3]);
-		Assert.Contains("SelectGold: " + (2000 + Game.Number(shows[2], "GoldWon")), shows[3]);
+		Assert.Contains("SelectGold: " + (1000 + Game.Number(shows[2], "GoldWon")), shows[3]);
 		Assert.Contains("Distance: 0", shows[4]);
 		Assert.DoesNotContain("Wrecked!", shows[4]);
 		Assert.Equal(6, System.Text.RegularExpressions.Regex.Matches(shows[4], "  car car").Count);
@@ -78,7 +78,7 @@ public class MenuTests
 		string output = Game.Play(Game.Race.Replace("press SelctCarToPlay", "press Button_SelectCar_Gold\npress SelctCarToPlay") + Game.IntoLane1
 			+ "wait 3\npress buyrevive\nwait 2\nshow\npress LoadMoney\n" + Game.IntoLane1 + Game.Repeat("wait 2\npress Button_showAds_repair\n", 6) + "wait 3\nshow\n");
 		string[] shows = Game.Shows(output);
-		Assert.Contains("LoadMoney = 97000", output);
+		Assert.Contains("LoadMoney = 96000", output);
 		Assert.Contains("Unity Ads: the ad ended Finished", output);
 		foreach (string show in shows)
 		{
@@ -91,7 +91,7 @@ public class MenuTests
 	[Fact]
 	public void J20_RateShareInterstitialAndAdsWithNoReward()
 	{
-		string output = Game.Play(Game.Select + "press AdsShowForSpeedup\nwait 3\npress AdsShowForAddFogLight\nwait 3\npress AdsShowForAddSheild\nwait 3\npress AdsShowForAddrevive\nwait 3\nshow\npress Button_SelectCar_Back\nwait 1\npress RateEvent\npress Share\npress Button_Main_Gamestart\nwait 1\npress SelctCarToPlay\npress GamePause\nwait 1\npress AdmobScreen\n");
+		string output = Game.Play(Game.Select + "press AdsShowForSpeedup\nwait 3\npress AdsShowForAddFogLight\nwait 3\npress AdsShowForAddSheild\nwait 3\npress AdsShowForAddrevive\nwait 3\nshow\npress Button_SelectCar_Back\nwait 1\npress RateEvent\npress Share\npress Button_Main_Gamestart\nwait 1\npress Button_UnlockCar\npress SelctCarToPlay\npress GamePause\nwait 1\npress AdmobScreen\n");
 		Assert.Equal(4, output.Split("Unity Ads: the ad ended Finished").Length - 1);
 		Assert.Contains("SelectGold: 2000", output);
 		Assert.Contains("Android: store page opened to rate the game", output);

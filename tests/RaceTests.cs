@@ -4,9 +4,13 @@ using Xunit;
 public class RaceTests
 {
 	[Fact]
-	public void J7_ARaceStartsWithTheHudTheCameraAndTraffic()
+	public void J7_ALockedCarIsRefusedAndOnceBoughtRacesWithTheHudTheCameraAndTraffic()
 	{
-		string show = Game.Shows(Game.Play(Game.Race + "wait 2\nshow\n"))[0];
+		string output = Game.Play(Game.Select + "press SelctCarToPlay\nwait 1\nshow\npress Button_UnlockCar\npress SelctCarToPlay\nwait 3\nshow\n");
+		Assert.Contains("press SelctCarToPlay: the button can't be pressed now", output);
+		Assert.Contains("[CarSelect]", Game.Shows(output)[0]);
+		Assert.DoesNotContain("player ", Game.Shows(output)[0]);
+		string show = Game.Shows(output)[1];
 		Assert.Contains("[HUD]", show);
 		Assert.DoesNotContain("[CarSelect]", show);
 		Assert.Contains("player Car1 x 0.0", show);
@@ -100,7 +104,7 @@ public class RaceTests
 	[Fact]
 	public void J11_ACrashCostsALifeThenImmunityThenTheNextCrashEndsTheRun()
 	{
-		string crash = Game.Race.Replace("press SelctCarToPlay", "press Button_UnlockCar\npress buyLife\npress SelctCarToPlay");
+		string crash = Game.Race.Replace("press SelctCarToPlay", "press buyLife\npress SelctCarToPlay");
 		string output = Game.Play(crash + Game.IntoLane1 + "wait 1.5\nshow\nwait 1.6\n" + Game.IntoLane1 + Game.Repeat("wait 0.5\nshow\n", 5) + "wait 5\nshow\n");
 		string[] shows = Game.Shows(output);
 		Assert.Contains("Life1: xuanche_20\n", shows[0]);
@@ -197,7 +201,7 @@ public class RaceTests
 	public void SpecialCars_ComeAt3000mInEveryRace()
 	{
 		string drive = Game.Repeat("wait 1\nshow\npress buyrevive\n", 50);
-		string output = Game.Play(Game.Select + "press Button_SelectCar_Gold\npress SelctCarToPlay\nup on\n" + drive + Game.IntoLane1
+		string output = Game.Play(Game.Select + "press Button_UnlockCar\npress Button_SelectCar_Gold\npress SelctCarToPlay\nup on\n" + drive + Game.IntoLane1
 			+ Game.Repeat("wait 3\npress PLayUIToOverUI\n", 4) + "press GameOverToMain\nwait 1\npress SelctCarToPlay\n" + drive);
 		float[] first = FirstSpecials(output);
 		Assert.InRange(first[0], 3000, 3300);
@@ -207,7 +211,7 @@ public class RaceTests
 	[Fact]
 	public void PickUps_OilEvery1200mAndALifeAt5000m()
 	{
-		string output = Game.Play(Game.Select + "press Button_SelectCar_Gold\npress SelctCarToPlay\nup on\n" + Game.Repeat("wait 1\nshow\npress buyrevive\n", 80));
+		string output = Game.Play(Game.Select + "press Button_UnlockCar\npress Button_SelectCar_Gold\npress SelctCarToPlay\nup on\n" + Game.Repeat("wait 1\nshow\npress buyrevive\n", 80));
 		System.Collections.Generic.HashSet<string> found = new System.Collections.Generic.HashSet<string>();
 		foreach (string show in Game.Shows(output))
 		{
