@@ -162,6 +162,7 @@ public static class Scene
 		over.bestValue = Label("Best", results.transform, "0");
 		over.runDistance = Label("RunDistance", results.transform, "");
 		over.runValue = Label("RunScore", results.transform, "0");
+		Button(results.transform, over.btn_turnLink);
 		Button(results.transform, load.GameOverToMain);
 
 		UIPanel quit = Panel("Quit", false);

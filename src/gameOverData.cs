@@ -40,7 +40,7 @@ public class gameOverData : MonoBehaviour {
     }
     //分享按钮的方法
     public void btn_turnLink(){
-
+        UseAndroidMethod.Share();
     }
 
     //初始化方法

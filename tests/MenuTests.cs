@@ -33,9 +33,9 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J18_GameOverShowsTheResultsCreditsTheGoldAndReturnsToSelect()
+	public void J18_GameOverShowsTheResultsSharesCreditsTheGoldAndReturnsToSelect()
 	{
-		string output = Game.Play(Game.Race + Game.IntoLane1 + "wait 3\nshow\npress LoadMoney\npress PLayUIToOverUI\nwait 1\nshow\nwait 3\nshow\npress LoadMoney\npress GameOverToMain\nwait 1\nshow\npress SelctCarToPlay\nwait 1\nshow\n");
+		string output = Game.Play(Game.Race + Game.IntoLane1 + "wait 3\nshow\npress LoadMoney\npress PLayUIToOverUI\nwait 1\nshow\nwait 3\nshow\npress LoadMoney\npress btn_turnLink\npress GameOverToMain\nwait 1\nshow\npress SelctCarToPlay\nwait 1\nshow\n");
 		string[] shows = Game.Shows(output);
 		Assert.Contains("GameOverText: Wrecked!", shows[0]);
 		Assert.Contains("[Results]", shows[1]);
@@ -43,6 +43,8 @@ public class MenuTests
 		Assert.Equal(Game.Number(shows[2], "RunScore"), Game.Number(shows[2], "Best"));
 		Assert.Contains("Rank: 19", shows[2]);
 		Assert.Contains("LoadMoney = " + (1000 + Game.Number(shows[2], "GoldWon")), output);
+		Assert.Contains("button btn_turnLink", shows[2]);
+		Assert.Contains("Android: share sheet opened", output);
 		Assert.Contains("[CarSelect]", shows[3]);
 		Assert.Contains("SelectGold: " + (1000 + Game.Number(shows[2], "GoldWon")), shows[3]);
 		Assert.Contains("Distance: 0", shows[4]);
