@@ -112,6 +112,10 @@ public class RaceTests
 		Assert.Single(Regex.Matches(output.Substring(0, output.IndexOf(shows[5])), "sound carHurt"));
 		Assert.Matches("lane 1 [a-z ]*x -2.5 ahead -", string.Join("", shows[1..6]));
 		Assert.Contains("GameOverText: Wrecked!", shows[6]);
+		// A run whose tanks run dry while the car is still immune: the next race's car crashes again.
+		string immune = Game.Play(crash + "tilt 1\nwait 0.3\ntilt 0\nwait 33.2\ntilt -1\nwait 0.45\ntilt 0\nwait 4.5\npress PLayUIToOverUI\nwait 1\npress GameOverToMain\nwait 1\npress SelctCarToPlay\nwait 1\n" + Game.IntoLane1 + "wait 3\nshow\n");
+		Assert.Equal(2, Regex.Matches(immune, "sound carHurt").Count);
+		Assert.Contains("GameOverText: Wrecked!", Game.Shows(immune)[^1]);
 	}
 
 	[Fact]
