@@ -58,7 +58,8 @@ public class httptest : MonoBehaviour {
 
 
     public void SwitchVesion() {
-        Application.OpenURL(mystring[19]);
+        if (OnServer(mystring[19]))
+            Application.OpenURL(mystring[19]);
     }
 
     public void VerSionControl() {
@@ -72,7 +73,13 @@ public class httptest : MonoBehaviour {
 
     }
     public void downloadApplication() {
-        Application.OpenURL(httptest.m_httptest.mystring[19]);
+        if (httptest.m_httptest.OnServer(httptest.m_httptest.mystring[19]))
+            Application.OpenURL(httptest.m_httptest.mystring[19]);
+    }
+    //只打开版本服务器上的下载地址
+    bool OnServer(string url) {
+        Uri u;
+        return Uri.TryCreate(url, UriKind.Absolute, out u) && (u.Scheme == Uri.UriSchemeHttp || u.Scheme == Uri.UriSchemeHttps) && u.Host == new Uri(myurl).Host;
     }
     public void CloseVersionUI() {
         Application.Quit();
