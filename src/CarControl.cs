@@ -507,11 +507,11 @@ public class CarControl : MonoBehaviour {
 
 	public string calculateTime()  //计算时间
 	{
-		// hour is never incremented here.
 		if (gametime>=60)  //如果单圈已经运行超过60秒
 		{
 			minute++;  //分钟数加1
-			gametime=0;   //单核时间清空，以便计算下一核的时间
+			gametime-=60;   //单核时间减去60秒，余下的计入下一核的时间
+			if (minute>=60) {hour++; minute=0;}  //满60分钟，小时数加1
             Resources.UnloadUnusedAssets();
 		}
 		// Produces text such as "0'2'12.3".
