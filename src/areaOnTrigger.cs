@@ -53,7 +53,7 @@ public class areaOnTrigger : MonoBehaviour
             if (isStop == false)
             {
                 // No deltaTime is used, so speed is a distance per fixed step.
-                this.transform.Translate(this.transform.TransformDirection(this.transform.forward) * speed);
+                this.transform.Translate(Vector3.forward * speed);
             }
         }
         

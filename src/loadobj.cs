@@ -62,7 +62,7 @@ public class loadobj : MonoBehaviour {
 	{
 		 
 		for (int a = 0; a < objs.Length; a++) {
-			pp.value = 0.1f * (a+1);
+			pp.value = (a+1f) / objs.Length;
 						if (a >= objs.Length - 1) {
 								IsresetSuccess = true;
 						}
@@ -436,7 +436,7 @@ public class loadobj : MonoBehaviour {
 	void myGameQuit()
 	{
 
-		time_quit+=Time.fixedDeltaTime;
+		time_quit+=Time.unscaledDeltaTime;
 		float a=Mathf.Clamp(time_quit,0,3);
 		PanelArr[5].gameObject.SetActive (true);
 		float b=Mathf.Clamp(3-time_quit,0,3);
