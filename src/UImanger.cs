@@ -130,12 +130,12 @@ public class UImanger : MonoBehaviour
         _time = Mathf.Clamp(_time, 0, 4);
         if (ispeed)
         {         
-            _time += Time.fixedDeltaTime;
+            _time += Time.unscaledDeltaTime;
             pointer.GetComponent<UITweener>().Play(true);
         }
         else
        {      
-            _time -= Time.fixedDeltaTime;         
+            _time -= Time.unscaledDeltaTime;         
              pointer.GetComponent<UITweener>().Play(false);
         }       
 

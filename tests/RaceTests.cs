@@ -135,7 +135,7 @@ public class RaceTests
 	[Fact]
 	public void J13_TheHudShowsFuelDistanceSpeedGaugeAndLives()
 	{
-		string show = Game.Shows(Game.Play(Game.Race + "touch 1\nwait 1\nshow\n"))[0];
+		string show = Game.Shows(Game.Play(Game.Race + "touch 1\nwait 1.1\nshow\n"))[0];
 		Assert.InRange(Game.Number(show, "MainTank"), 0.1f, 0.2f);
 		Assert.Equal(0.4f, Game.Number(show, "SpareTank"));
 		Assert.True(Game.Number(show, "Distance") > 0);
