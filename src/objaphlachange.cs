@@ -34,7 +34,7 @@ public class objaphlachange : MonoBehaviour {
 				}
 				} else {
 
-			Physics.IgnoreLayerCollision (8, 9, false);
+			if (_isflash) {Physics.IgnoreLayerCollision (8, 9, false);}
 			_isflash=false;
 			alltime=0;
 			time=0;
