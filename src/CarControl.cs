@@ -49,8 +49,8 @@ public class CarControl : MonoBehaviour {
 	private float _playerDirX;     //玩家控制的方向均值属性
 
 	public Vector3 temporarypos;  //临时位置 
-	private float _time=0.0f;    //双指加速哦处理时间
-	private float _time1=0.0f;
+	private float _touchTime=0.0f;    //双指加速哦处理时间
+	private float _releaseTime=0.0f;
 	public GameObject _effect_speedline;  //加速线
     public GameObject _effect_n2o;      //N20尾焰
     private bool _touchOnece = false;       //一次触发状态
@@ -63,8 +63,8 @@ public class CarControl : MonoBehaviour {
 	public float UI_speed;  //ui显示时速
 	public float timeforUI;
 
-	private float _y=0.0f;
-	private float time1=0f;
+	private float _flipYaw=0.0f;
+	private float flipTime=0f;
 
 	public Transform peoplebody;  //人子节点
 	public GameObject Playerbody;  //
@@ -176,8 +176,7 @@ public class CarControl : MonoBehaviour {
 
 		// x already carries deltaTime. A tilt of 0.5 at deltaTime 0.02 gives x = 0.01, so the
 		// target is -30, within the ±125 clamp.
-		float tempz = Mathf.Clamp(playerDIR.x * -3000.0f,-125f,125f);  //限制旋转角度
-		float wantRotation = tempz;
+		float wantRotation = Mathf.Clamp(playerDIR.x * -3000.0f,-125f,125f);  //限制旋转角度
 		float currentRotation = _Carbody.eulerAngles.z;  //当前z轴旋转角度
 		// Without a touch the snap time is halved (0.15 s), so the body follows the tilt faster.
 		if (Input.touchCount > 0) { currentRotation = Mathf.SmoothDampAngle(currentRotation, wantRotation, ref yVelocity, rotationSnapTime); } else { currentRotation = Mathf.SmoothDampAngle(currentRotation, wantRotation, ref yVelocity, rotationSnapTime/2); };
@@ -219,14 +218,14 @@ public class CarControl : MonoBehaviour {
 	void TouchEvent()  //点击事件
 	{
 		if (Input.touchCount >= 1||Input.GetAxis ("Vertical")>0f) {   //如果有触摸或者按下前进键
-			_time1=0f;
+			_releaseTime=0f;
 
 		
-			_time+=Time.deltaTime;
-			// _time keeps growing while the touch is held, and each step lerps from the current
-			// value. Full speed is reached before _time/speedupscale reaches 1 at 4 s.
-			currentspeedscale=Mathf.Lerp(currentspeedscale,maxSpeedscale,_time/speedupscale);   //无论如何只要双击就会加速，不用考虑速度上升的速度
-			UI_speed=Mathf.SmoothStep(UI_speed,_maxspeed,_time/speedupscale);
+			_touchTime+=Time.deltaTime;
+			// _touchTime keeps growing while the touch is held, and each step lerps from the current
+			// value. Full speed is reached before _touchTime/speedupscale reaches 1 at 4 s.
+			currentspeedscale=Mathf.Lerp(currentspeedscale,maxSpeedscale,_touchTime/speedupscale);   //无论如何只要双击就会加速，不用考虑速度上升的速度
+			UI_speed=Mathf.SmoothStep(UI_speed,_maxspeed,_touchTime/speedupscale);
 			soundControl.m_soundCountrol.screenClick();
 			_effect_n2o.SetActive(true);
 			// The wider camera view is requested once per hold. _touchOnece is cleared only on
@@ -236,10 +235,10 @@ public class CarControl : MonoBehaviour {
 		else if(!isacc)  //没有触摸且没有侧向加速
 		{
 			_touchOnece=false;
-			_time=0f;
-			_time1+=Time.deltaTime;
-			currentspeedscale=Mathf.Lerp(currentspeedscale,minSpeedScale,_time1/speedupscale);  //直接恢复原状
-			UI_speed=Mathf.SmoothStep(UI_speed,_minspeed,_time1/speedupscale);
+			_touchTime=0f;
+			_releaseTime+=Time.deltaTime;
+			currentspeedscale=Mathf.Lerp(currentspeedscale,minSpeedScale,_releaseTime/speedupscale);  //直接恢复原状
+			UI_speed=Mathf.SmoothStep(UI_speed,_minspeed,_releaseTime/speedupscale);
 
 			_effect_speedline.SetActive(false);
 			_effect_n2o.SetActive(false);
@@ -307,7 +306,7 @@ public class CarControl : MonoBehaviour {
 				soundControl.m_soundCountrol.playCarHurtSound();
 				Isimpact=true;      //标识车体已处于被撞击记过
 				// The integer Range gives a random extra yaw from -80 to 79 for the Flipcar spin.
-				_y=UnityEngine.Random.Range(-80,80);
+				_flipYaw=UnityEngine.Random.Range(-80,80);
 				
 			}
 			// Flipcar moves the car to 30 ahead of this point.
@@ -367,7 +366,7 @@ public class CarControl : MonoBehaviour {
 		if(Isimpact)  //如果已被碰撞过
 		{
 			// A new Flipcar starts on every call while Isimpact is set, so several run at once and
-			// all advance the shared time1.
+			// all advance the shared flipTime.
 			StartCoroutine(this.Flipcar());
 		}
 	}
@@ -382,11 +381,11 @@ public class CarControl : MonoBehaviour {
 		soundControl.m_soundCountrol.closedCarWaitSound();
 		soundControl.m_soundCountrol.closedCarSpeedUpSound();
 		SendMessage("CarFlash",true);   //向自身发送闪烁消息（在ai 的CarControl中接收）
-		time1+=Time.deltaTime;
-		// The spin completes when time1 reaches 0.5 (t = 2*time1).
-		_Carbody.localEulerAngles=Vector3.Lerp(Vector3.zero,new Vector3(0,_y+360,0),2*time1);  //绕Y轴旋转360度，涉及到旋转
-		float wantpos_z=Mathf.SmoothStep(transform.position.z,temporarypos.z+30,0.25f*time1);   //z轴立即发生改变
-		float wantpos_x=Mathf.SmoothStep(transform.position.x,0,0.50f*time1);  //x轴0.2s内发生改变
+		flipTime+=Time.deltaTime;
+		// The spin completes when flipTime reaches 0.5 (t = 2*flipTime).
+		_Carbody.localEulerAngles=Vector3.Lerp(Vector3.zero,new Vector3(0,_flipYaw+360,0),2*flipTime);  //绕Y轴旋转360度，涉及到旋转
+		float wantpos_z=Mathf.SmoothStep(transform.position.z,temporarypos.z+30,0.25f*flipTime);   //z轴立即发生改变
+		float wantpos_x=Mathf.SmoothStep(transform.position.x,0,0.50f*flipTime);  //x轴0.2s内发生改变
 		transform.position=new Vector3(wantpos_x,transform.position.y,wantpos_z);   //设置位置
 		yield return new WaitForSeconds(1.5f);   //1.5s延时
 		if(Isimpact)  //如果已经被撞击(在延时中，碰撞状态已经失效)
@@ -397,7 +396,7 @@ public class CarControl : MonoBehaviour {
 		// This also resets the forward body offset that RayAccEvent sets.
 		_Carbody.transform.localPosition=Vector3.zero;  //设置本体位置为原点（因为之前设置了z轴的位置变化）
 		temporarypos=Vector3.zero;
-		time1=0f;
+		flipTime=0f;
 	}
 
 	void judgebackwards()  //判断车体是否位于李美序路面
@@ -501,7 +500,7 @@ public class CarControl : MonoBehaviour {
 	{
 		informationsave.MyinformationSave.SaveDistance((int)runedDisntance);   //存储距离
 		informationsave.MyinformationSave.SaveScore_onematch ((int)runscore);   //存储分数
-		informationsave.MyinformationSave.SaveAvoidTime(((int)_dangerousCargold));   //存储躲避障碍时间
+		informationsave.MyinformationSave.SaveAvoidTime((int)_dangerousCargold);   //存储躲避障碍时间
 		gameOverData.mygameoverdate.initGameOverUI();   //初始化要显示的UI
 	}
 
@@ -576,12 +575,12 @@ public class CarControl : MonoBehaviour {
 			{
 				acorssAccScale=0;
 			}
-			Debug.DrawRay(this.transform.position+this.transform.transform.TransformDirection(Vector3.up*1), Vector3.right*2);
+			Debug.DrawRay(this.transform.position+this.transform.TransformDirection(Vector3.up*1), Vector3.right*2);
 
 			RaycastHit outInfo;
 			// These rays use world right and left, not the car's own axes. They start 1 unit up
 			// and reach 2.5.
-			if(Physics.Raycast(this.transform.position+this.transform.transform.TransformDirection(Vector3.up*1), Vector3.right, out outInfo, 2.5f))
+			if(Physics.Raycast(this.transform.position+this.transform.TransformDirection(Vector3.up*1), Vector3.right, out outInfo, 2.5f))
 			{
 				if(outInfo.collider.tag == "AI")
 				{
