@@ -20,12 +20,12 @@ public class loadobj : MonoBehaviour {
 		myloadobj=this;
 		isquit=false;
 		StartCoroutine(resetsence());
-		aaa();
+		logLanguage();
 		Screen.sleepTimeout=-1;
 		UseAndroidMethod.DisplayInterstitial();
 		UseAndroidMethod.DisPlayBannerWithPosition(80,1);
 	}
-	void aaa(){
+	void logLanguage(){
 		Debug.Log(Application.systemLanguage);
 	}
 	void Update()
@@ -164,10 +164,10 @@ public class loadobj : MonoBehaviour {
 								cars [a].GetComponent<CarControl> ().Mylife = 1;
 								cars[a].gameObject.SetActive (false);
 						} else {
-								cars [a].transform.position = new Vector3(0,0,0);
+								cars [a].transform.position = Vector3.zero;
 								cars[a].localEulerAngles=Vector3.zero;
 								cars [a].GetComponent<BoxCollider> ().enabled = true;
-								cars [a].transform.localScale = new Vector3 (1f, 1f, 1f);
+								cars [a].transform.localScale = Vector3.one;
 						}
 			}
 				informationsave.MyinformationSave.isGameStart=true;
@@ -223,7 +223,7 @@ public class loadobj : MonoBehaviour {
 				UImanger._isDisplayInterstitial = false;
 		CarLife=1;
 				producedAICar.getInstance().endingSpecialTime();
-				cars[a].GetComponent<CarControl>()._Carbody.localPosition=new Vector3(0,0,0);
+				cars[a].GetComponent<CarControl>()._Carbody.localPosition=Vector3.zero;
 				cars[a].GetComponent<CarControl>().Resettime();
 				cars[a].GetComponent<CarControl>().isboth=false;
 				cars[a].GetComponent<CarControl>().Mylife=1;
@@ -268,7 +268,7 @@ public class loadobj : MonoBehaviour {
 				}
 				cars [a].position = new Vector3 (8 * a, 49.58f, 8);
 				cars [a].localEulerAngles = new Vector3 (6.34f, -130.37f, 7.6f);
-				cars[a].localScale=new Vector3(1,1,1);
+				cars[a].localScale=Vector3.one;
 				Transform[] _allchild=cars[a].GetComponentsInChildren<Transform>();
 				foreach(Transform _child in _allchild){
 						if(_child.tag=="Carbody"){
@@ -329,7 +329,7 @@ public class loadobj : MonoBehaviour {
 					}
 					cars [a].position = new Vector3 (8 * a, 49.58f, 8);
 					cars [a].localEulerAngles = new Vector3 (6.34f, -130.37f, 7.6f);
-					cars[a].localScale=new Vector3(1,1,1);
+					cars[a].localScale=Vector3.one;
 					Transform[] _allchild=cars[a].GetComponentsInChildren<Transform>();
 					foreach(Transform _child in _allchild){
 							if(_child.tag=="Carbody"){
@@ -437,16 +437,15 @@ public class loadobj : MonoBehaviour {
 	{
 
 		time_quit+=Time.unscaledDeltaTime;
-		float a=Mathf.Clamp(time_quit,0,3);
 		PanelArr[5].gameObject.SetActive (true);
-		float b=Mathf.Clamp(3-time_quit,0,3);
-		UImanger.myuimanger._num.text=b.ToString("f0");
-		if(b>0){
+		float timeLeft=Mathf.Clamp(3-time_quit,0,3);
+		UImanger.myuimanger._num.text=timeLeft.ToString("f0");
+		if(timeLeft>0){
 			UImanger.myuimanger.quitButton.GetComponentInChildren<UISprite>().color=new Color(0.23f,0.23f,0.23f,1);
 			UImanger.myuimanger.quitButton.GetComponent<BoxCollider>().enabled=false;
-		}else if(b<=0)
+		}else if(timeLeft<=0)
 		{
-			UImanger.myuimanger.quitButton.GetComponentInChildren<UISprite>().color=new Color(1,1,1,1);
+			UImanger.myuimanger.quitButton.GetComponentInChildren<UISprite>().color=Color.white;
 			UImanger.myuimanger._num.text=null;
 			UImanger.myuimanger.quitButton.GetComponent<BoxCollider>().enabled=true;
 		}
@@ -470,7 +469,7 @@ public class loadobj : MonoBehaviour {
 	
 	private void stoploadui()
 	{
-		PanelArr [1].transform.gameObject.SetActive(false);
+		PanelArr [1].gameObject.SetActive(false);
 
 	}
 	public static loadobj myloadobj=null;
