@@ -190,8 +190,7 @@ public class UImanger : MonoBehaviour
         }
         else
         {
-            float _time = Time.deltaTime;
-            redtips.alpha += Mathf.Lerp(0, 1, _time);
+            redtips.alpha += Mathf.Lerp(0, 1, Time.deltaTime);
         }
     }
 
@@ -253,7 +252,7 @@ public class UImanger : MonoBehaviour
         GameObject temp = (GameObject)GameObject.Instantiate(goldUP, goldUP.transform.position, Quaternion.identity);
         temp.transform.parent = rootobj.transform;
         temp.transform.localPosition = Vector3.zero;
-        temp.transform.localScale = new Vector3(1, 1, 1);
+        temp.transform.localScale = Vector3.one;
     }
 
     public void Nomoney()
@@ -265,9 +264,9 @@ public class UImanger : MonoBehaviour
     void SpeedValuePoint()
     {
         // The needle sits at 143 degrees at zero speed and turns 160 degrees at maxspeed + 120.
-        // For example, maxspeed 180 and speed 150 give pp 0.5 and an angle of 63.
-        float pp = CCL.UI_speed / (CCL.maxspeed + 120);
-        pointer.transform.localEulerAngles = new Vector3(0, 0, 143 - 160 * pp);
+        // For example, maxspeed 180 and speed 150 give a ratio of 0.5 and an angle of 63.
+        float speedRatio = CCL.UI_speed / (CCL.maxspeed + 120);
+        pointer.transform.localEulerAngles = new Vector3(0, 0, 143 - 160 * speedRatio);
 
     }
 

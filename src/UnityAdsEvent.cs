@@ -36,9 +36,9 @@ public class UnityAdsEvent
                     // Unity is paused while the ad plays.
                     _showoption_listad.pause = true;
                     // Only a finished ad grants the reward. A failed or skipped ad gives nothing.
-                    _showoption_listad.resultCallback = ((ShowResult rr) =>
+                    _showoption_listad.resultCallback = ((ShowResult result) =>
                     {
-                        switch (rr)
+                        switch (result)
                         {
                             case ShowResult.Failed:
                                 break;
@@ -86,9 +86,9 @@ public class UnityAdsEvent
                     Debug.Log("unity ads is ready show,please waiiting......");
                     ShowOptions _showoption_listad = new ShowOptions();
                     _showoption_listad.pause = true;
-                    _showoption_listad.resultCallback = ((ShowResult rr) =>
+                    _showoption_listad.resultCallback = ((ShowResult result) =>
                     {
-                        switch (rr)
+                        switch (result)
                         {
                             case ShowResult.Failed:
                                 break;
@@ -130,9 +130,9 @@ public class UnityAdsEvent
                     Debug.Log("unity ads is ready show,please waiiting......");
                     ShowOptions _showoption_listad = new ShowOptions();
                     _showoption_listad.pause = true;
-                    _showoption_listad.resultCallback = ((ShowResult rr) =>
+                    _showoption_listad.resultCallback = ((ShowResult result) =>
                     {
-                        switch (rr)
+                        switch (result)
                         {
                             case ShowResult.Failed:
                                 break;
@@ -170,9 +170,9 @@ public class UnityAdsEvent
                     Debug.Log("unity ads is ready show,please waiiting......");
                     ShowOptions _showoption_listad = new ShowOptions();
                     _showoption_listad.pause = true;
-                    _showoption_listad.resultCallback = ((ShowResult rr) =>
+                    _showoption_listad.resultCallback = ((ShowResult result) =>
                     {
-                        switch (rr)
+                        switch (result)
                         {
                             case ShowResult.Failed:
                                 break;
@@ -210,9 +210,9 @@ public class UnityAdsEvent
                     Debug.Log("unity ads is ready show,please waiiting......");
                     ShowOptions _showoption_listad = new ShowOptions();
                     _showoption_listad.pause = true;
-                    _showoption_listad.resultCallback = ((ShowResult rr) =>
+                    _showoption_listad.resultCallback = ((ShowResult result) =>
                     {
-                        switch (rr)
+                        switch (result)
                         {
                             case ShowResult.Failed:
                                 break;
@@ -250,9 +250,9 @@ public class UnityAdsEvent
                     Debug.Log("unity ads is ready show,please waiiting......");
                     ShowOptions _showoption_listad = new ShowOptions();
                     _showoption_listad.pause = true;
-                    _showoption_listad.resultCallback = ((ShowResult rr) =>
+                    _showoption_listad.resultCallback = ((ShowResult result) =>
                     {
-                        switch (rr)
+                        switch (result)
                         {
                             case ShowResult.Failed:
                                 break;

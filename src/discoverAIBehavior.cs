@@ -25,9 +25,9 @@ public class discoverAIBehavior : MonoBehaviour
 
     void discoverAI()
     {
-        RaycastHit Dwho_l;
-        RaycastHit Dwho_r;
-        LayerMask mask = (int)1 << LayerMask.NameToLayer("npc");
+        RaycastHit hit_l;
+        RaycastHit hit_r;
+        LayerMask mask = 1 << LayerMask.NameToLayer("npc");
         Vector3 endPosition_l;
         Vector3 endPosition_r;
         // Each line starts 0.4 to the side and 0.5 up in local space and runs 160 forward.
@@ -35,28 +35,28 @@ public class discoverAIBehavior : MonoBehaviour
         endPosition_r = this.transform.position + this.transform.TransformDirection(Vector3.right * 0.4f + Vector3.up * 0.5f) + this.transform.TransformDirection(Vector3.forward) * 160f;
         // The right line is cast only when the left one hits nothing, so at most one car reacts
         // per step.
-        if (Physics.Linecast(this.transform.position + this.transform.TransformDirection(Vector3.left*0.4f + Vector3.up * 0.5f), endPosition_l,out Dwho_l,mask))
+        if (Physics.Linecast(this.transform.position + this.transform.TransformDirection(Vector3.left*0.4f + Vector3.up * 0.5f), endPosition_l,out hit_l,mask))
         {
-            if (Dwho_l.collider.tag == "AI")
+            if (hit_l.collider.tag == "AI")
             {
 				// Only colliders tagged AI get light. Any hit on the npc layer within hootDistance
 				// (40 by default) gets hoot.
-				Dwho_l.collider.gameObject.GetComponent<AI_power>().light();
+				hit_l.collider.gameObject.GetComponent<AI_power>().light();
             }
-            if(Dwho_l.distance <= hootDistance)
+            if(hit_l.distance <= hootDistance)
             {
-                Dwho_l.collider.gameObject.GetComponent<AI_power>().hoot();
+                hit_l.collider.gameObject.GetComponent<AI_power>().hoot();
             }
         }
-        else if (Physics.Linecast(this.transform.position + this.transform.TransformDirection(Vector3.right * 0.4f + Vector3.up * 0.5f), endPosition_r, out Dwho_r, mask))
+        else if (Physics.Linecast(this.transform.position + this.transform.TransformDirection(Vector3.right * 0.4f + Vector3.up * 0.5f), endPosition_r, out hit_r, mask))
         {
-            if (Dwho_r.collider.tag == "AI")
+            if (hit_r.collider.tag == "AI")
             {
-                Dwho_r.collider.gameObject.GetComponent<AI_power>().light();
+                hit_r.collider.gameObject.GetComponent<AI_power>().light();
             }
-            if (Dwho_r.distance <= hootDistance)
+            if (hit_r.distance <= hootDistance)
             {
-                Dwho_r.collider.gameObject.GetComponent<AI_power>().hoot();
+                hit_r.collider.gameObject.GetComponent<AI_power>().hoot();
             }
         }
     }

@@ -35,14 +35,12 @@ public class httptest : MonoBehaviour {
             Debug.Log("error");
             yield break;
         }
-        byte[] mybyte = new byte[1024];
-
         mystring = mywww.text.Split(new char[] { '"', '"' });
         
         //超级奇怪，每次都需要重新设置这个label的内容，不能用已经保存的内容
         txt.text = "("+mystring[11]+")";
     }
-    IEnumerator DownDATe() {  //在此下载文件
+    IEnumerator DownloadFile() {  //在此下载文件
         WWW newwww = new WWW(mystring[19]);
         while (!newwww.isDone) {
             Debug.Log(newwww.progress);
