@@ -121,7 +121,7 @@ public class AI_power : MonoBehaviour {
     {
         GameObject go = new GameObject("One shot audio");
         go.transform.position = position;
-        AudioSource source = (AudioSource)go.AddComponent<AudioSource>();
+        AudioSource source = go.AddComponent<AudioSource>();
         source.clip = clip;
         source.volume = volume;
         source.Play();

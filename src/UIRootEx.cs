@@ -11,7 +11,7 @@ public class UIRootEx : MonoBehaviour
 	// Use this for initialization
 	void Awake ()
     {
-        float AspectRatio = (float)Screen.width / (float)Screen.height;
+        float AspectRatio = (float)Screen.width / Screen.height;
         print(Screen.width + "/" + Screen.height);
         print(AspectRatio);
         if (m_IsLandscape)

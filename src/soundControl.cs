@@ -55,15 +55,15 @@ public class soundControl : MonoBehaviour {
 	
 	//速度提升音效播放
 	public void playSystemSpeedUpSound(){
-		PlayAudioClip(systemSpeedup,new Vector3(0,0,0),1);
+		PlayAudioClip(systemSpeedup,Vector3.zero,1);
 	}
 	
 	public void playCarHurtSound(){
-		PlayAudioClip(carHurt,new Vector3(0,0,0),1);
+		PlayAudioClip(carHurt,Vector3.zero,1);
 	}
 	
 	public void playGetOilSound(){
-		PlayAudioClip(getOil,new Vector3(0,0,0),1);
+		PlayAudioClip(getOil,Vector3.zero,1);
 	}
 	
 	//背景音乐
