@@ -17,8 +17,8 @@ public class screen : MonoBehaviour {
 		_screenheight = Screen.height;
 		_screenwidth = Screen.width;
 		currentasyscale = _screenheight / _screenwidth;
-		float mynallowasyscale = RatioHeight / RatioWidth;
-		asyscale = mynallowasyscale / currentasyscale;
+		float designasyscale = RatioHeight / RatioWidth;
+		asyscale = designasyscale / currentasyscale;
 	}
 	
 	// Update is called once per frame
